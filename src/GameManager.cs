@@ -739,7 +739,7 @@ public class GameManager : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        GlobalVariables.SheepIcon[(int)this.currentCatchTypeSaved].transform.Find("Image").GetComponent<Image>().sprite = Resources.Load<Sprite>("body");
+        GlobalVariables.SheepIcon[(int)this.currentCatchTypeSaved].transform.Find("Image").GetComponent<Image>().sprite = Resources.Load<Sprite>(GlobalVariables.Sheep[(int)this.currentCatchTypeSaved].SpriteName);
         GlobalVariables.SheepIcon[(int)this.currentCatchTypeSaved].transform.Find("Image").GetComponent<Image>().color = new Color(1f, 1f, 1f);
         GlobalVariables.SheepIcon[(int)this.currentCatchTypeSaved].transform.Find("Glow").gameObject.SetActive(false);
         GlobalVariables.SheepIcon[(int)this.currentCatchTypeSaved].transform.Find("Glow").gameObject.SetActive(true);

@@ -964,8 +964,7 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Maps a token to its clip resource name. Tokens not listed, such as "おしまい", "びゃっ", "ひゃっ" or
-    /// "ぴゃっ", give an empty string.
+    /// Maps a token to its clip resource name. Tokens not listed, such as "おしまい", give an empty string.
     /// </summary>
     string GetWaveFileNameFromVoice(string text)
     {
@@ -1026,6 +1025,15 @@ public class GameManager : MonoBehaviour
                 break;
             case "ぴゃく":
                 str = "pyaku";
+                break;
+            case "ひゃっ":
+                str = "hyakk";
+                break;
+            case "びゃっ":
+                str = "byakk";
+                break;
+            case "ぴゃっ":
+                str = "pyakk";
                 break;
             case "せん":
                 str = "sen";
@@ -1111,6 +1119,7 @@ public class GameManager : MonoBehaviour
         }
 
         count = count - temp * 100000000;
+        int man = count / 10000;
         // Ten-millions place, read as a thousands-of-man digit. It reuses the thousands helpers,
         // so 30,000,000 gives さん / ぜん / まん / びき.
         temp = count / 10000000;
@@ -1156,10 +1165,10 @@ public class GameManager : MonoBehaviour
             }
         }
         count = count - temp * 100000;
-        // Ten-thousands place. "まん" is added here only when this digit is non-zero, and the higher
-        // man digits rely on this step when their own remainder is not zero.
+        // Ten-thousands place. "まん" is said once here whenever any man place (10^4 to 10^7) is
+        // non-zero, after the higher man digits whose own remainder is not zero.
         temp = count / 10000;
-        if (temp > 0)
+        if (temp > 0 || man > 0)
         {
             kotobaList.Add(this.Make1to10_10000_Number(temp));
             kotobaList.Add("まん");

@@ -58,26 +58,26 @@ public static class MainScene
 		manager.Cloud2 = Cloud("Cloud2", -2f, 3.5f);
 		manager.Cloud3 = Cloud("Cloud3", 2f, 4.2f);
 		manager.Cloud4 = Cloud("Cloud4", 6f, 3.8f);
-		manager.CloudSheep = Sheep("cloud_sheep", typeof(SpriteRenderer));
+		manager.CloudSheep = Sheep("cloud_sheep", -1f, typeof(SpriteRenderer));
 		manager.CloudSheep.GetComponent<SpriteRenderer>().size = new Vector2(2f, 1.5f);
 
-		// ひつじのプレハブ：名前の頭で種類が決まる
-		manager.SheepObjectNormal = Sheep("normal_sheep");
-		manager.SheepObjectClone = Sheep("clone_sheep");
-		manager.SheepObjectBlack = Sheep("black_sheep");
-		manager.SheepObjectGray = Sheep("gray_sheep");
-		manager.SheepObjectPink = Sheep("pink_sheep");
-		manager.SheepObjectFemale = Sheep("female_sheep");
-		manager.SheepObjectChild = Sheep("child_sheep");
-		manager.SheepObjectBig = Sheep("big_sheep");
-		manager.SheepObjectMonster = Sheep("monster_sheep");
-		manager.SheepObjectTall = Sheep("tall_sheep");
-		manager.SheepObjectNaked = Sheep("naked_sheep");
-		manager.SheepObjectMecha = Sheep("mecha_sheep");
-		manager.SheepObjectSpeed = Sheep("speed_sheep");
-		manager.SheepObjectSphere = Sheep("sphere_sheep");
-		manager.SheepObjectStealth = Sheep("stealth_sheep");
-		manager.SheepObjectSSR = Sheep("SSR_sheep");
+		// ひつじのプレハブ：名前の頭で種類が決まる。速さはワールド単位／秒
+		manager.SheepObjectNormal = Sheep("normal_sheep", 2f);
+		manager.SheepObjectClone = Sheep("clone_sheep", 2f);
+		manager.SheepObjectBlack = Sheep("black_sheep", 2f);
+		manager.SheepObjectGray = Sheep("gray_sheep", 2f);
+		manager.SheepObjectPink = Sheep("pink_sheep", 2f * 1.8f);
+		manager.SheepObjectFemale = Sheep("female_sheep", 2f);
+		manager.SheepObjectChild = Sheep("child_sheep", 2f);
+		manager.SheepObjectBig = Sheep("big_sheep", 2f);
+		manager.SheepObjectMonster = Sheep("monster_sheep", 2f);
+		manager.SheepObjectTall = Sheep("tall_sheep", 2f);
+		manager.SheepObjectNaked = Sheep("naked_sheep", 2f);
+		manager.SheepObjectMecha = Sheep("mecha_sheep", 2f);
+		manager.SheepObjectSpeed = Sheep("speed_sheep", 6f);
+		manager.SheepObjectSphere = Sheep("sphere_sheep", 2f);
+		manager.SheepObjectStealth = Sheep("stealth_sheep", 2f);
+		manager.SheepObjectSSR = Sheep("SSR_sheep", 2f);
 
 		// 設定スライダー：値の変更でOnSliderChangedを呼ぶ
 		foreach (var name in new[] { "Slider_voice_speed", "Slider_voice_onoff" })
@@ -104,10 +104,11 @@ public static class MainScene
 		return cloud;
 	}
 
-	static GameObject Sheep(string name, params Type[] components)
+	static GameObject Sheep(string name, float speed, params Type[] components)
 	{
 		var sheep = Engine.Prefab(name, components);
 		sheep.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.2f);
+		sheep.AddComponent<SheepController>().speed = speed;
 		return sheep;
 	}
 }

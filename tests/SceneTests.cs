@@ -16,6 +16,8 @@ public class SceneTests
 	{
 		Engine.Reset();
 		GlobalVariables.SheepCount = count;
+		GlobalVariables.TempoSheepCountRead = 0;
+		GlobalVariables.SheepReadVoiceOnOff = false;
 		UnityEngine.Random.InitState(seed);
 		var manager = MainScene.Build();
 		Engine.Step();

@@ -89,10 +89,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs one frame: Start where due, every Update, then the coroutines that are due.</summary>
-		public static void Step(float deltaTime = FrameTime)
+		public static void Step()
 		{
-			Time.deltaTime = deltaTime;
-			now += deltaTime;
+			Time.deltaTime = FrameTime;
+			now += FrameTime;
 			frame++;
 			var running = behaviours.FindAll(b => !b.destroyed && b.gameObject.live && b.gameObject.activeInHierarchy);
 			foreach (var behaviour in running)

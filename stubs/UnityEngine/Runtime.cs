@@ -119,7 +119,7 @@ namespace UnityEngine
 			get
 			{
 				var scale = this.transform.localScale;
-				return new Bounds(this.transform.position, new Vector3(this.size.x * scale.x, this.size.y * scale.y, 0f));
+				return new Bounds(new Vector3(this.size.x * scale.x, this.size.y * scale.y, 0f));
 			}
 		}
 	}

@@ -612,7 +612,7 @@ public class GameManager : MonoBehaviour
             else if (GlobalVariables.Sheep[n].Collected == SheepCollection.SEEN)
             {
                 GlobalVariables.SheepIcon[n].transform.Find("Image").GetComponent<Image>().sprite = Resources.Load<Sprite>(GlobalVariables.Sheep[n].SpriteName);
-                GlobalVariables.SheepIcon[n].GetComponent<Image>().color = new Color(0f, 0f, 0f);
+                GlobalVariables.SheepIcon[n].transform.Find("Image").GetComponent<Image>().color = new Color(0f, 0f, 0f);
             }
             else
             {

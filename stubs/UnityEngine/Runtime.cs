@@ -173,12 +173,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Keeps the last state played; nothing is drawn.</summary>
+	/// <summary>Nothing is drawn, so playing a state does nothing.</summary>
 	public sealed class Animator : Component
 	{
-		public string playedState;
-
-		public void Rebind() { this.playedState = null; }
-		public void Play(string stateName) { this.playedState = stateName; }
+		public void Rebind() { }
+		public void Play(string stateName) { }
 	}
 }

@@ -151,8 +151,8 @@ public class GameManager : MonoBehaviour
         //　グローバル変数初期化
         GlobalVariables.InitVariables();
 
-        (this.TextNumberNumeric.transform.Find("Text_number_numeric").GetComponent<TextMeshProUGUI>()).text = GlobalVariables.SheepCount.ToString();
-        (this.TextNumberNumeric.transform.Find("Text_number_numeric2").GetComponent<TextMeshProUGUI>()).text = GlobalVariables.SheepCount.ToString();
+        this.TextNumberNumeric.transform.Find("Text_number_numeric").GetComponent<TextMeshProUGUI>().text = GlobalVariables.SheepCount.ToString();
+        this.TextNumberNumeric.transform.Find("Text_number_numeric2").GetComponent<TextMeshProUGUI>().text = GlobalVariables.SheepCount.ToString();
 
         //　ダイアログを非表示にしておく
         this.SheepGetDialogPanel.SetActive(false);
@@ -517,7 +517,7 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(wait);
 
         //　計算されたひつじを出現させます
-        var tmp = Instantiate(saveObject, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+        Instantiate(saveObject, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
     }
 
     /* ------------------------------------------------------------------------------------------------------- 
@@ -832,53 +832,52 @@ public class GameManager : MonoBehaviour
     {
         while (true)
         {
-            GameObject tmpSheep;
-            tmpSheep = Instantiate(this.SheepObjectChild, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectChild, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectBig, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectBig, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectTall, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectTall, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectStealth, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectStealth, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectSphere, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectSphere, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectSpeed, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectSpeed, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(0.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectMonster, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectMonster, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(2.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectGray, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectGray, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectPink, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectPink, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectBlack, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectBlack, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectNormal, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectNormal, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectFemale, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectFemale, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectGray, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectGray, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectSSR, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectSSR, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectMecha, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectMecha, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(2.2f);
 
-            tmpSheep = Instantiate(this.SheepObjectNaked, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
+            Instantiate(this.SheepObjectNaked, new Vector3(GameManager.SHEEP_POSITION_X, GameManager.SHEEP_POSITION_Y, 0.0f), Quaternion.identity);
             yield return new WaitForSeconds(1.2f);
         }
     }
@@ -903,8 +902,8 @@ public class GameManager : MonoBehaviour
         //　メーターを１つ動かしてくれます
         this.TextNumberNumeric.GetComponent<Animator>().Rebind();
         this.TextNumberNumeric.GetComponent<Animator>().Play("number_scroll_change");
-        (this.TextNumberNumeric.transform.Find("Text_number_numeric").GetComponent<TextMeshProUGUI>()).text = (GlobalVariables.SheepCount - 1).ToString();
-        (this.TextNumberNumeric.transform.Find("Text_number_numeric2").GetComponent<TextMeshProUGUI>()).text = (GlobalVariables.SheepCount).ToString();
+        this.TextNumberNumeric.transform.Find("Text_number_numeric").GetComponent<TextMeshProUGUI>().text = (GlobalVariables.SheepCount - 1).ToString();
+        this.TextNumberNumeric.transform.Find("Text_number_numeric2").GetComponent<TextMeshProUGUI>().text = GlobalVariables.SheepCount.ToString();
 
         this.TextReader.GetComponent<Text>().text = str;
         this.TextReader.GetComponent<Animator>().Rebind();
@@ -1094,7 +1093,6 @@ public class GameManager : MonoBehaviour
     {
         var count = GlobalVariables.SheepCount;
 
-        var str = "ひつじが" + GlobalVariables.SheepCount + "ひき";
         var kotobaList = new List<string>();
         if (count > 999999999)
         {
@@ -1218,7 +1216,7 @@ public class GameManager : MonoBehaviour
         {
             // The ones place always closes the list with a counter whose sound depends on the
             // digit, e.g. 1 gives いっ / ぴき and 3 gives さん / びき.
-            var ret = this.AddList1_Figure_and_Hiki(count, kotobaList);
+            this.AddList1_Figure_and_Hiki(count, kotobaList);
             return kotobaList;
         }
         // Reached when the ones digit is zero and no earlier place ended the list, e.g. a count of

@@ -379,8 +379,8 @@ public class GameManager : MonoBehaviour
     bool GetPushEvent()
     {
         // マウスのボタンを押し続けて取得。左クリック：0、右クリック：1、ホイールクリック：2
-        bool Push = Input.GetMouseButton(0);
-        if (Push && this.GetKeyValid())
+        bool push = Input.GetMouseButton(0);
+        if (push && this.GetKeyValid())
         {
             return true;
         }
@@ -882,7 +882,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public delegate void funtionType();
+    public delegate void functionType();
 
     /// <summary>
     /// Refreshes the counter display and starts voice playback. It writes count-1 and count to the
@@ -918,19 +918,19 @@ public class GameManager : MonoBehaviour
     /// finish before starting the next. The loop stops early when voice reading is switched off.
     /// The source is destroyed after the callback.
     /// </summary>
-    IEnumerator CheckAudioEnd(funtionType callback, List<string> str)
+    IEnumerator CheckAudioEnd(functionType callback, List<string> kotoba)
     {
         var count = 0;
         var source = Instantiate(this.AudioSourceSheep);
 
         while (true)
         {
-            if(str.Count <= count)
+            if(kotoba.Count <= count)
             {
                 break;
             }
 
-            var text = str[count];
+            var text = kotoba[count];
             var voice = GetWaveFileNameFromVoice(text);
             if (!GlobalVariables.SheepReadVoiceOnOff)
             {
@@ -1063,7 +1063,7 @@ public class GameManager : MonoBehaviour
         return str;
     }
 
-    IEnumerator xxx()
+    IEnumerator testMakeString()
     {
         List<string> objList = new List<string>();
         string str = string.Empty;
@@ -1481,20 +1481,20 @@ public class GameManager : MonoBehaviour
     /// num is the value below 1000. Each exact-hundred case ends with the short counter form plus
     /// "ぴき", e.g. 300 gives びゃっ / ぴき. Returns true only when the list is complete.
     /// </summary>
-    bool AddList100_Figure_and_Hiki(int num, List<string> sen)
+    bool AddList100_Figure_and_Hiki(int num, List<string> kotobaList)
     {
         int temp = num / 100;
         if (temp == 3)
         {
             if (num % 100 == 0)
             {
-                sen.Add("びゃっ");
-                sen.Add("ぴき");
+                kotobaList.Add("びゃっ");
+                kotobaList.Add("ぴき");
                 return true;
             }
             else
             {
-                sen.Add("びゃく");
+                kotobaList.Add("びゃく");
                 return false;
             }
         }
@@ -1502,13 +1502,13 @@ public class GameManager : MonoBehaviour
         {
             if (num % 100 == 0)
             {
-                sen.Add("ぴゃっ");
-                sen.Add("ぴき");
+                kotobaList.Add("ぴゃっ");
+                kotobaList.Add("ぴき");
                 return true;
             }
             else
             {
-                sen.Add("ぴゃく");
+                kotobaList.Add("ぴゃく");
                 return false;
             }
         }
@@ -1516,13 +1516,13 @@ public class GameManager : MonoBehaviour
         {
             if (num % 100 == 0)
             {
-                sen.Add("ひゃっ");
-                sen.Add("ぴき");
+                kotobaList.Add("ひゃっ");
+                kotobaList.Add("ぴき");
                 return true;
             }
             else
             {
-                sen.Add("ひゃく");
+                kotobaList.Add("ひゃく");
                 return false;
             }
         }
@@ -1531,17 +1531,17 @@ public class GameManager : MonoBehaviour
     /// num is the value below 100. An exact ten gives じゅっ / ぴき and true. Otherwise it adds "じゅう"
     /// and returns false so the ones digit follows.
     /// </summary>
-    bool AddList10_Figure_and_Hiki(int num, List<string> sen)
+    bool AddList10_Figure_and_Hiki(int num, List<string> kotobaList)
     {
         if (num % 10 == 0)
         {
-            sen.Add("じゅっ");
-            sen.Add("ぴき");
+            kotobaList.Add("じゅっ");
+            kotobaList.Add("ぴき");
             return true;
         }
         else
         {
-            sen.Add("じゅう");
+            kotobaList.Add("じゅう");
             return false;
         }
 
@@ -1549,52 +1549,52 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Always returns true because the ones digit is the last place. For 0 it adds nothing.
     /// </summary>
-    bool AddList1_Figure_and_Hiki(int num, List<string> sen)
+    bool AddList1_Figure_and_Hiki(int num, List<string> kotobaList)
     {
         if (num == 1)
         {
-            sen.Add("いっ");
-            sen.Add("ぴき");
+            kotobaList.Add("いっ");
+            kotobaList.Add("ぴき");
         }
         else if (num == 2)
         {
-            sen.Add("に");
-            sen.Add("ひき");
+            kotobaList.Add("に");
+            kotobaList.Add("ひき");
         }
         else if (num == 3)
         {
-            sen.Add("さん");
-            sen.Add("びき");
+            kotobaList.Add("さん");
+            kotobaList.Add("びき");
         }
         else if (num == 4)
         {
-            sen.Add("よん");
-            sen.Add("ひき");
+            kotobaList.Add("よん");
+            kotobaList.Add("ひき");
         }
         else if (num == 5)
         {
-            sen.Add("ご");
-            sen.Add("ひき");
+            kotobaList.Add("ご");
+            kotobaList.Add("ひき");
         }
         else if (num == 6)
         {
-            sen.Add("ろっ");
-            sen.Add("ぴき");
+            kotobaList.Add("ろっ");
+            kotobaList.Add("ぴき");
         }
         else if (num == 7)
         {
-            sen.Add("なな");
-            sen.Add("ひき");
+            kotobaList.Add("なな");
+            kotobaList.Add("ひき");
         }
         else if (num == 8)
         {
-            sen.Add("はっ");
-            sen.Add("ぴき");
+            kotobaList.Add("はっ");
+            kotobaList.Add("ぴき");
         }
         else if (num == 9)
         {
-            sen.Add("きゅう");
-            sen.Add("ひき");
+            kotobaList.Add("きゅう");
+            kotobaList.Add("ひき");
         }
         return true;
     }

@@ -20,20 +20,20 @@ public class SliderManager : MonoBehaviour
 
 	public void OnSliderChanged()
 	{
-		int valu = (int)GetComponent<Slider>().value;
+		int value = (int)GetComponent<Slider>().value;
 
 		// A name shorter than 15 characters makes Substring throw; a name matching neither prefix
 		// only saves.
 		if( this.name.Substring(0,15) == "Slider_voice_sp" )
 		{
-			GlobalVariables.TempoSheepCountRead = valu;
-			PlayerPrefs.SetInt( "TEMPO_SHEEP_COUNT", valu );
+			GlobalVariables.TempoSheepCountRead = value;
+			PlayerPrefs.SetInt( "TEMPO_SHEEP_COUNT", value );
 		}
 		else
 		if( this.name.Substring(0,15) == "Slider_voice_on" )
 		{
-			GlobalVariables.SheepReadVoiceOnOff = ( valu == 1 );
-			PlayerPrefs.SetInt( "VOICE_ON_OFF", valu );
+			GlobalVariables.SheepReadVoiceOnOff = ( value == 1 );
+			PlayerPrefs.SetInt( "VOICE_ON_OFF", value );
 		}
 		PlayerPrefs.Save();
 

@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour
 
     const float SHEEP_POSITION_X = -5.0f;
 
-    const float CLOUD_LEFT_MAX_VIEW_PORT = -0.0f;
+    const float CLOUD_LEFT_MAX_VIEW_PORT = 0.0f;
     const float CLOUD_RIGHT_MAX_VIEW_PORT = 1.0f;
 
     const float NORMAL_SHEEP_RATIO = 100.0f;      // 通常のひつじ

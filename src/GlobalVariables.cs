@@ -71,7 +71,7 @@ static class GlobalVariables
 			Sheep[4].Explanation= "スピードが結構速いです。量産型（普通のひつじ）の3倍のスピードです。嘘。1.8倍です。つのがチャームポイント。";
 			Sheep[4].Star		= 1;
 			Sheep[4].SpriteName	= "body";
-			Sheep[4].SheepAppearInterval = 1.00f;
+			Sheep[4].SheepAppearInterval = 1.0f;
 
 			Sheep[5].Name		= "普通のひつじ（♀）";
 			Sheep[5].Explanation= "普通のどこにでもいるひつじの女の子。数が少ないので体育会系の運動部のマネージャー的存在です。";
